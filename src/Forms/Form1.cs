@@ -7,7 +7,8 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
+using Color = System.Drawing.Color;
 using RaldeVex.Function;
 
 namespace RaldeVex.Forms {
@@ -740,7 +741,7 @@ namespace RaldeVex.Forms {
         }
 
         private void printReportToolStripMenuItem_Click(object sender, EventArgs e) {
-            var Rep = new Report(Panel);
+            var Rep = new Report(this, Panel);
             Rep.ShowDialog();
         }
 
@@ -819,7 +820,7 @@ namespace RaldeVex.Forms {
 
         private void txtName_TextChanged(object sender, EventArgs e) {
             NameSetCancelControls();
-            Checkers.Text(txtName, errorProvider1, notNull: true);
+            Checkers.Text(txtName, errorProvider1, emptyOK: false);
         }
 
         private void NameSetCancelControls() {
@@ -827,7 +828,7 @@ namespace RaldeVex.Forms {
             // the text differs from the device's name.
             bool dirty = ((txtName.Text == kNameNotSet ? "" : txtName.Text) != HWName);
             bnNameSet.Visible = dirty;
-            bnNameSet.Enabled = Checkers.Text(txtName, errorProvider1, notNull: true);
+            bnNameSet.Enabled = Checkers.Text(txtName, errorProvider1, emptyOK: false);
             bnNameCancel.Visible = dirty;
         }
 

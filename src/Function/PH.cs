@@ -1,7 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
+using Font = System.Drawing.Font;
 using System.Globalization;
 using System.Windows.Forms;
 

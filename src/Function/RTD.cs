@@ -32,7 +32,7 @@ namespace RaldeVex.Function
             Initialise();
         }
 
-        public override void ReportGenerator(MigraDoc.DocumentObjectModel.Section sec)
+        public override void ReportGenerator(MigraDocCore.DocumentObjectModel.Section sec)
         {
             ChannelReportHeader(sec,"RTD");
             ChannelReportDP(sec);

@@ -83,7 +83,7 @@ namespace RaldeVex.Function
             RearControlControls = new CheckBox[] { cbC0,cbC1, cbC2, cbC3, cbC4, cbC5, cbC6, cbC7 };
         }
 
-        public override void ReportGenerator(MigraDoc.DocumentObjectModel.Section sec)
+        public override void ReportGenerator(MigraDocCore.DocumentObjectModel.Section sec)
         {
             ChannelReportHeader(sec,"Rear Panel");
             var p = sec.AddParagraph();

@@ -1,7 +1,7 @@
 namespace RaldeVex.Function
 {
-    using MigraDoc.DocumentObjectModel;
-    using MigraDoc.DocumentObjectModel.Tables;
+    using MigraDocCore.DocumentObjectModel;
+    using MigraDocCore.DocumentObjectModel.Tables;
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;

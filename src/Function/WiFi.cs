@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using System.Net;
 
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using System.IO.Ports;
 
 namespace RaldeVex.Function
