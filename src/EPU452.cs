@@ -84,9 +84,15 @@ namespace RaldeVex
          Timer.Start();
       }
 
+      /// <summary>
+      /// Mono never raises SerialPort.DataReceived, so there the timer hands on what has arrived.
+      /// </summary>
+      static readonly bool NoDataReceivedEvent = Type.GetType( "Mono.Runtime" ) != null;
+
       void TimerTick( object sender, EventArgs e )
       {
          if ( !SP.IsOpen ) return;
+         if ( NoDataReceivedEvent && SP.BytesToRead > 0 ) DataReceived( SP, null );
          if ( SendQueue.Count == 0 ) return;
 
          string line = SendQueue.Dequeue();

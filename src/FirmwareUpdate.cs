@@ -134,7 +134,10 @@ namespace RaldeVex {
 
 
         private void UpdateWork() {
-            if ( TheUpdater.Go()) {
+            bool ok = TheUpdater.Go();
+            BeginInvoke(new MethodInvoker(() => MessageBox.Show(TheUpdater.TheMessage, Text, MessageBoxButtons.OK,
+                TheUpdater.IsError ? MessageBoxIcon.Error : MessageBoxIcon.Information)));
+            if (ok) {
                 // Nothing is posted if Go fails, so no sub-channel update follows.
                 BeginInvoke(UpdateMainDone);
             }
@@ -142,6 +145,8 @@ namespace RaldeVex {
         }
 
         private void UpdateMainDoneFunc() {
+            // StartUpdate closed the port for the updater; the channel updates go out on it again.
+            if (!SP.IsOpen) SP.Open();
             SlaveCount = 0;
             StartUpdateSlave(SlaveCount++);
         }

@@ -760,7 +760,7 @@ namespace RaldeVex.Forms {
 
         private void firmwareUpdateToolStripMenuItem_Click(object sender, EventArgs e) {
             SerialClose(); FirmwareUpdating = true;
-            Console.WriteLine("firmwareUpdateToolStripMenuItem_Click");
+            new FirmwareUpdate(Serial).ShowDialog();
             FirmwareUpdating = false;
             ReadInitialStateFromDevice();
         }

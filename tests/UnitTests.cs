@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldeVex.Forms;
+using RaldeVex.Function;
+using Xunit;
+
+namespace RaldeVex.Tests
+{
+    /// <summary>The program's jobs against the unit stand-in on a pseudo-terminal.</summary>
+    public class UnitTests
+    {
+        static object Private(object o, string name) =>
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Connects the main window as its port dialog's OK does.</summary>
+        static Form1 Connect(UnitFixture unit)
+        {
+            var form = new Form1();
+            form.CreateControl();
+            _ = form.Handle;
+            unit.Track((EPU452)Private(form, "Serial")).PortName = unit.Port;
+            typeof(Form1).GetMethod("ReadInitialStateFromDevice", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            return form;
+        }
+
+        /// <summary>Hands each line to the panel, as the main window does.</summary>
+        static void Wire(EPU452 epu, FunctionPanel panel) =>
+            epu.LineReceived += line => panel.LineReceived(line.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries));
+
+        [Fact]
+        public void ConnectShowsUnitReadingsAndFollowsAFunctionChange()
+        {
+            using (var unit = new UnitFixture())
+            using (var form = Connect(unit))
+            {
+                var grid = Helpers.Find<DataGridView>(form, "dgvReadings");
+                var tabs = Helpers.Find<TabControl>(form, "tabControl1");
+                var print = (ToolStripMenuItem)Private(form, "printReportToolStripMenuItem");
+                Assert.True(UnitFixture.WaitFor(() => print.Enabled && grid.Rows[3].Cells["Value"].Value as string != null, 20));
+                Assert.Contains(unit.Port + " - A4530172", form.Text);
+                Assert.Equal("1: pH&ISE", tabs.TabPages[0].Text);
+                Assert.Contains(tabs.TabPages.Cast<TabPage>(), t => t.Text == "MQTT");
+                Assert.Equal("mV", grid.Rows[1].Cells["ChUnits"].Value);
+                Assert.Equal("°C", grid.Rows[2].Cells["ChUnits"].Value);
+
+                grid.Rows[1].Cells[1].Value = "RTD";
+                Assert.True(UnitFixture.WaitFor(() => tabs.TabPages[1].Text == "2: RTD"));
+                Assert.IsType<RTD>(tabs.TabPages[1].Controls[0]);
+            }
+        }
+
+        [Fact]
+        public void Epu452HasNoRearWiFiOrMqttTabs()
+        {
+            using (var unit = new UnitFixture("EPU452 12 F"))
+            using (var form = Connect(unit))
+            {
+                var tabs = Helpers.Find<TabControl>(form, "tabControl1");
+                Assert.True(UnitFixture.WaitFor(() => tabs.TabPages[3].Text == "4: Conductivity"));
+                Assert.Equal(4, tabs.TabPages.Count);
+            }
+        }
+
+        [Fact]
+        public void PanelSettingsReachTheUnitAndReadBack()
+        {
+            using (var unit = new UnitFixture())
+            {
+                var epu = unit.Open();
+                epu.Is453 = true;
+                var first = new Voltmeter(epu, 2);
+                Helpers.Find<ComboBox>(first, "cbRange").SelectedIndex = 1;
+                Helpers.Find<ComboBox>(first, "cbDP").SelectedIndex = 3;
+                Helpers.Find<CheckBox>(first, "cbExtRef").Checked = true;
+                Assert.True(UnitFixture.WaitFor(() => epu.QueueEmpty));
+
+                var again = new Voltmeter(epu, 2);
+                Wire(epu, again);
+                again.ReadInitialState();
+                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<CheckBox>(again, "cbExtRef").Checked
+                    && Helpers.Find<ComboBox>(again, "cbRange").Text == "200 mV" && Helpers.Find<ComboBox>(again, "cbDP").Text == "2"));
+            }
+        }
+
+        [Fact]
+        public void PhCalibrationAppliesTwoPointsAndReadsBackSlopeOffsetResponse()
+        {
+            using (var unit = new UnitFixture())
+            {
+                var epu = unit.Open();
+                var ph = new PH(epu, 1);
+                Wire(epu, ph);
+                Helpers.Find<TextBox>(ph, "txtUserUnits").Text = "pH";
+                Helpers.Find<TextBox>(ph, "txtTemperature").Text = "25";
+                Helpers.Find<TextBox>(ph, "txtpH1").Text = "7";
+                Helpers.Find<TextBox>(ph, "txtmV2").Text = "236.64";
+                Helpers.Find<TextBox>(ph, "txtpH2").Text = "4";
+                // The arrow button copies the latest raw mV into the first box and applies.
+                ph.LatestRaw = 59.16;
+                Helpers.Find<Button>(ph, "bnGet1").PerformClick();
+                Assert.Equal("59.16", Helpers.Find<TextBox>(ph, "txtmV1").Text);
+                var response = Helpers.Find<Label>(ph, "txtResponse");
+                Assert.True(UnitFixture.WaitFor(() => response.Text.StartsWith("100.0%")), response.Text);
+                Assert.Equal("-59.16", Helpers.Find<Label>(ph, "txtSlope").Text);
+                Assert.Equal("473.28", Helpers.Find<Label>(ph, "txtOffset").Text);
+            }
+        }
+
+        [Fact]
+        public void SavedConfigurationLoadsBackAndResetRestoresDefaults()
+        {
+            using (var unit = new UnitFixture("EPU452 18 G"))
+            {
+                var epu = unit.Open();
+                List<string> saved = null;
+                string name = null, function = null;
+                int reconfigured = 0;
+                epu.ConfigDone += lines => saved = lines;
+                epu.DeviceName += n => name = n;
+                epu.FunctionChanged += (c, f) => function = f;
+                epu.Reconfigured += () => reconfigured++;
+                epu.SetName("Bench 3");
+                epu.SendLine("set channel 4 function dO2");
+                epu.FetchConfig();
+                Assert.True(UnitFixture.WaitFor(() => saved != null));
+                Assert.Equal("START CONFIG", saved.First());
+                Assert.Contains("set channel 4 function dO2", saved);
+
+                epu.FactoryReset();
+                Assert.True(UnitFixture.WaitFor(() => reconfigured == 1));
+                epu.GetName();
+                Assert.True(UnitFixture.WaitFor(() => name == ""));
+
+                epu.SendConfig(saved.ToArray());
+                Assert.True(UnitFixture.WaitFor(() => reconfigured == 2));
+                epu.GetName();
+                epu.SendLine("get channel 4 function");
+                Assert.True(UnitFixture.WaitFor(() => name == "Bench 3" && function == "dO2"));
+            }
+        }
+
+        [Fact]
+        public void UnknownCommandComesBackAsError()
+        {
+            using (var unit = new UnitFixture())
+            {
+                var epu = unit.Open();
+                string error = null;
+                epu.Error += e => error = e;
+                epu.SendLine("set channel 1 dp 9");
+                Assert.True(UnitFixture.WaitFor(() => error != null));
+                Assert.StartsWith("ERROR 2 ", error);
+            }
+        }
+    }
+}
