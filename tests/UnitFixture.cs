@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace RaldeVex.Tests
@@ -34,9 +33,27 @@ namespace RaldeVex.Tests
             {
                 if (sw.Elapsed.TotalSeconds > seconds) return false;
                 Application.DoEvents();
-                Thread.Sleep(5);
+                System.Threading.Thread.Sleep(5);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Closes each message box the program shows, as a user's OK would, and lists them.
+        /// </summary>
+        public static List<Form> DismissMessageBoxes()
+        {
+            var seen = new List<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.GetType().Name.Contains("MessageBox") && !seen.Contains(f)) { seen.Add(f); f.BeginInvoke((MethodInvoker)f.Close); }
+                }
+            };
+            timer.Start();
+            return seen;
         }
 
         public EPU452 Open()
