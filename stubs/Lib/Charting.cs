@@ -12,10 +12,10 @@ using System.Windows.Forms;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
    public enum AxisEnabled { Auto, True, False }
-   public enum SeriesChartType { Point, Line }
-   public enum LabelAutoFitStyles { None = 0, IncreaseFont = 1, DecreaseFont = 2 }
+   public enum SeriesChartType { Line }
+   public enum LabelAutoFitStyles { None = 0 }
    [Flags]
-   public enum AreaAlignmentStyles { None = 0, Position = 1, PlotPosition = 2, AxesView = 4, Cursor = 8, All = 15 }
+   public enum AreaAlignmentStyles { None = 0, PlotPosition = 2, AxesView = 4 }
 
    /// <summary>Position in percent of the chart: X, Y, Width, Height.</summary>
    public class ElementPosition
