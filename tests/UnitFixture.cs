@@ -17,6 +17,7 @@ namespace RaldeVex.Tests
         readonly Process Socat;
         readonly Process Hold;
         readonly List<EPU452> Ports = new List<EPU452>();
+        Timer Dismisser;
 
         public UnitFixture(string args = "")
         {
@@ -41,10 +42,10 @@ namespace RaldeVex.Tests
         /// <summary>
         /// Closes each message box the program shows, as a user's OK would, and lists them.
         /// </summary>
-        public static List<Form> DismissMessageBoxes()
+        public List<Form> DismissMessageBoxes()
         {
             var seen = new List<Form>();
-            var timer = new Timer { Interval = 50 };
+            var timer = Dismisser = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
@@ -72,6 +73,7 @@ namespace RaldeVex.Tests
 
         public void Dispose()
         {
+            Dismisser?.Dispose();
             foreach (var epu in Ports)
             {
                 if (epu.IsOpen) epu.Close();

@@ -142,6 +142,75 @@ namespace RaldeVex.Tests
         }
 
         [Fact]
+        public void RearControlsAndDacsReachTheUnitAndReadBack()
+        {
+            using (var unit = new UnitFixture())
+            {
+                var epu = unit.Open();
+                var rear = new Rear(epu, -1);
+                Helpers.Find<CheckBox>(rear, "cbC5").Checked = true;
+                // The number box moves its slider; the DAC goes out once the 500 ms timer ticks.
+                Helpers.Find<NumericUpDown>(rear, "udD2").Value = 1.25m;
+                Assert.Equal(1250, Helpers.Find<TrackBar>(rear, "tbDAC2").Value);
+                UnitFixture.WaitFor(() => false, 0.7);
+                Assert.True(UnitFixture.WaitFor(() => epu.QueueEmpty));
+
+                var again = new Rear(epu, -1);
+                Wire(epu, again);
+                again.ReadInitialState();
+                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<NumericUpDown>(again, "udD2").Value == 1.25m));
+                Assert.True(Helpers.Find<CheckBox>(again, "cbC5").Checked);
+                Assert.False(Helpers.Find<CheckBox>(again, "cbC4").Checked);
+            }
+        }
+
+        [Fact]
+        public void WiFiAndMqttApplyReadBackCancelAndRefuseBadValues()
+        {
+            using (var unit = new UnitFixture())
+            {
+                var epu = unit.Open();
+                var boxes = unit.DismissMessageBoxes();
+                var wifi = new WiFi(epu, -1);
+                Wire(epu, wifi);
+                Helpers.Find<RadioButton>(wifi, "rbStatic").Checked = true;
+                Helpers.Find<Control>(wifi, "txtIP").Text = "10.0.0.5";
+                Helpers.Find<Control>(wifi, "txtMask").Text = "255.255.300.0";
+                Helpers.Find<Control>(wifi, "txtGW").Text = "10.0.0.1";
+                Helpers.Find<Control>(wifi, "txtDNS").Text = "10.0.0.1";
+                Helpers.Find<Button>(wifi, "bnApply").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => boxes.Count == 1));
+                Assert.Equal("EPU453 WiFi", boxes[0].Text);
+
+                Helpers.Find<Control>(wifi, "txtMask").Text = "255.255.255.0";
+                Helpers.Find<Button>(wifi, "bnApply").PerformClick();
+                Helpers.Find<Control>(wifi, "txtIP").Text = "";
+                Helpers.Find<Button>(wifi, "bnCancel").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<Control>(wifi, "txtIP").Text == "10.0.0.5"));
+                Assert.Equal("255.255.255.0", Helpers.Find<Control>(wifi, "txtMask").Text);
+                Assert.False(Helpers.Find<Button>(wifi, "bnApply").Visible);
+
+                var mqtt = new MQTT(epu, -1);
+                Wire(epu, mqtt);
+                var qos = Helpers.Find<ComboBox>(mqtt, "cbQOS");
+                // The list offers only 0, 1 and 2; a QoS that is none of them, here no choice, is refused.
+                qos.SelectedIndex = -1;
+                Assert.True(UnitFixture.WaitFor(() => boxes.Count == 2));
+                Assert.Equal("EPU453 MQTT", boxes[1].Text);
+                Helpers.Find<TextBox>(mqtt, "txtBroker").Text = "broker.example";
+                qos.SelectedIndex = 2;
+                Helpers.Find<RadioButton>(mqtt, "rbMQTTEnabled").Checked = true;
+                Helpers.Find<Button>(mqtt, "bnApply").PerformClick();
+                Helpers.Find<TextBox>(mqtt, "txtBroker").Text = "other";
+                Helpers.Find<Button>(mqtt, "bnCancel").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<TextBox>(mqtt, "txtBroker").Text == "broker.example"));
+                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<RadioButton>(mqtt, "rbMQTTEnabled").Checked));
+                Assert.Equal("2", qos.Text);
+                Assert.False(Helpers.Find<Button>(mqtt, "bnApply").Visible);
+            }
+        }
+
+        [Fact]
         public void UnknownCommandComesBackAsError()
         {
             using (var unit = new UnitFixture())

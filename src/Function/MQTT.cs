@@ -527,6 +527,8 @@ namespace RaldeVex.Function {
              // Re-queries the device, and the replies overwrite the controls and OnFlash through
              // LineReceived.
              ReadInitialState();
+             bnApply.Visible = false;
+             bnCancel.Visible = false;
         }
 
         private void SSLEnableChanged(object sender, EventArgs e) {

@@ -537,6 +537,8 @@ namespace RaldeVex.Function
         private void bnKeyCancel_Click(object sender, EventArgs e)
         {
             ReadInitialState();
+            bnApply.Visible = false;
+            bnCancel.Visible = false;
         }
         /// <summary>
         /// Apply and Cancel are visible only while the controls differ from OnFlash.
