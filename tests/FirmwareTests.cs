@@ -27,7 +27,7 @@ namespace RaldeVex.Tests
                     // A channel's update, once the port is open again, ends in the "Update done" box.
                     epu.Open();
                     fu.Show();
-                    var boxes = unit.DismissMessageBoxes();
+                    var boxes = unit.DismissDialogs();
                     Helpers.Find<Button>(fu, "bnU3").PerformClick();
                     var bar = Helpers.Find<ProgressBar>(fu, "pbS3");
                     Assert.True(UnitFixture.WaitFor(() => boxes.Count == 1), "bar " + bar.Value);

@@ -14,6 +14,8 @@ namespace RaldeVex.Tests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         public readonly string Port = Path.Combine(Path.GetTempPath(), "unit-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        /// <summary>The stand-in appends each line it reads to this file.</summary>
+        public string Log => Port + ".log";
         readonly Process Socat;
         readonly Process Hold;
         readonly List<EPU452> Ports = new List<EPU452>();
@@ -22,7 +24,9 @@ namespace RaldeVex.Tests
         public UnitFixture(string args = "")
         {
             string unit = Path.Combine(Root, "stubs/Unit/bin/Debug/net48/Unit.exe");
-            Socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={Port} \"EXEC:mono {unit} {args}\"") { UseShellExecute = false });
+            var start = new ProcessStartInfo("socat", $"pty,raw,echo=0,link={Port} \"EXEC:mono {unit} {args}\"") { UseShellExecute = false };
+            start.EnvironmentVariables["UNIT_LOG"] = Log;
+            Socat = Process.Start(start);
             WaitFor(() => File.Exists(Port), 10);
             Hold = Process.Start(new ProcessStartInfo("sh", $"-c \"exec sleep 600 <>{Port}\"") { UseShellExecute = false });
         }
@@ -40,9 +44,10 @@ namespace RaldeVex.Tests
         }
 
         /// <summary>
-        /// Closes each message box the program shows, as a user's OK would, and lists them.
+        /// Closes each message box, or other dialog of the kind named, that the program shows, as a
+        /// user's OK would, and lists them.
         /// </summary>
-        public List<Form> DismissMessageBoxes()
+        public List<Form> DismissDialogs(string kind = "MessageBox")
         {
             var seen = new List<Form>();
             var timer = Dismisser = new Timer { Interval = 50 };
@@ -50,7 +55,7 @@ namespace RaldeVex.Tests
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f.GetType().Name.Contains("MessageBox") && !seen.Contains(f)) { seen.Add(f); f.BeginInvoke((MethodInvoker)f.Close); }
+                    if (f.GetType().Name.Contains(kind) && !seen.Contains(f)) { seen.Add(f); f.BeginInvoke((MethodInvoker)f.Close); }
                 }
             };
             timer.Start();
@@ -83,6 +88,7 @@ namespace RaldeVex.Tests
                 try { if (!p.HasExited) p.Kill(); } catch (InvalidOperationException) { }
             }
             Socat.WaitForExit(2000);
+            File.Delete(Log);
         }
     }
 }

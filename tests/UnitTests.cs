@@ -14,12 +14,12 @@ namespace RaldeVex.Tests
         static object Private(object o, string name) =>
             o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        /// <summary>Connects the main window as its port dialog's OK does.</summary>
+        /// <summary>Shows the main window and connects it as its port dialog's OK does.</summary>
         static Form1 Connect(UnitFixture unit)
         {
             var form = new Form1();
-            form.CreateControl();
-            _ = form.Handle;
+            form.Shown -= (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), form, "Form1_Shown");
+            form.Show();
             unit.Track((EPU452)Private(form, "Serial")).PortName = unit.Port;
             typeof(Form1).GetMethod("ReadInitialStateFromDevice", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             return form;
@@ -48,6 +48,58 @@ namespace RaldeVex.Tests
                 grid.Rows[1].Cells[1].Value = "RTD";
                 Assert.True(UnitFixture.WaitFor(() => tabs.TabPages[1].Text == "2: RTD"));
                 Assert.IsType<RTD>(tabs.TabPages[1].Controls[0]);
+            }
+        }
+
+        [Fact]
+        public void AveragingAndNameReachTheUnitAndExitHandsBackThePrompt()
+        {
+            using (var unit = new UnitFixture())
+            {
+                using (var form = Connect(unit))
+                {
+                    var averaging = Helpers.Find<ComboBox>(form, "cbIntPer");
+                    var name = Helpers.Find<TextBox>(form, "txtName");
+                    var set = Helpers.Find<Button>(form, "bnNameSet");
+                    var cancel = Helpers.Find<Button>(form, "bnNameCancel");
+                    Assert.True(UnitFixture.WaitFor(() => averaging.SelectedIndex == 4 && name.Enabled));
+                    averaging.SelectedIndex = 9;
+
+                    name.Text = "Lab 7";
+                    Assert.True(set.Visible && cancel.Visible);
+                    set.PerformClick();
+                    Assert.True(UnitFixture.WaitFor(() => form.Text.EndsWith(" - Lab 7") && !set.Visible));
+                    name.Text = "Lab 8";
+                    cancel.PerformClick();
+                    Assert.True(UnitFixture.WaitFor(() => name.Text == "Lab 7" && !set.Visible && !cancel.Visible));
+
+                    ((ToolStripMenuItem)Private(form, "exitToolStripMenuItem")).PerformClick();
+                    Assert.True(form.IsDisposed);
+                    Assert.True(UnitFixture.WaitFor(() => System.IO.File.ReadAllLines(unit.Log).Last() == "prompt on"));
+                }
+                using (var again = Connect(unit))
+                {
+                    var averaging = Helpers.Find<ComboBox>(again, "cbIntPer");
+                    Assert.True(UnitFixture.WaitFor(() => again.Text.EndsWith(" - Lab 7") && averaging.SelectedIndex == 9));
+                }
+            }
+        }
+
+        [Fact]
+        public void ClearEmptiesTheChartAndAboutShowsTheUnit()
+        {
+            using (var unit = new UnitFixture())
+            using (var form = Connect(unit))
+            {
+                var chart = (System.Windows.Forms.DataVisualization.Charting.Chart)Private(form, "chart1");
+                Assert.True(UnitFixture.WaitFor(() => chart.Series[0].Points.Any(p => !p.IsEmpty), 20));
+                Helpers.Find<Button>(form, "bnClear").PerformClick();
+                Assert.All(chart.Series.Take(4).SelectMany(s => s.Points), p => Assert.True(p.IsEmpty));
+
+                var dialogs = unit.DismissDialogs(nameof(About));
+                ((ToolStripMenuItem)Private(form, "aboutToolStripMenuItem")).PerformClick();
+                Assert.Equal("Model: EPU453|Firmware: 18 G|Serial: A4530172|Name: (not set)",
+                    Helpers.Find<Label>(dialogs.Single(), "lbUnit").Text.Replace(System.Environment.NewLine, "|"));
             }
         }
 
@@ -170,7 +222,7 @@ namespace RaldeVex.Tests
             using (var unit = new UnitFixture())
             {
                 var epu = unit.Open();
-                var boxes = unit.DismissMessageBoxes();
+                var boxes = unit.DismissDialogs();
                 var wifi = new WiFi(epu, -1);
                 Wire(epu, wifi);
                 Helpers.Find<RadioButton>(wifi, "rbStatic").Checked = true;

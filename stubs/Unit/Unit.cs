@@ -5,6 +5,8 @@
 // computes every answer from it; the inputs it measures are slow sine waves.
 //
 //   mono Unit.exe [MODEL [FIRMWARE [LETTER]]]      defaults: EPU453 18 G
+//
+// When UNIT_LOG names a file, each line read is appended to it, so a test can see what reached it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -46,6 +48,7 @@ namespace RaldeVex.Unit
       readonly Stream In;
       readonly Stream Out;
       readonly DateTime Start = DateTime.Now;
+      readonly string Log = Environment.GetEnvironmentVariable( "UNIT_LOG" );
 
       string Name, Serial = "A4530172";
       double Averaging;
@@ -109,6 +112,7 @@ namespace RaldeVex.Unit
             if ( b != '\n' ) { line.Add( (byte)b ); continue; }
             string cmd = Cp1252.GetString( line.ToArray() ).Trim();
             line.Clear();
+            if ( Log != null ) File.AppendAllText( Log, cmd + "\n" );
             if ( cmd == "_firmware32" ) { Firmware32(); continue; }
             try
             {
