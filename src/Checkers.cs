@@ -22,9 +22,8 @@ namespace RaldeVex
          // If this control is hidden/disabled, don't check it
          if ( !textBox.Enabled || ( emptyOK && string.IsNullOrEmpty( textBox.Text ) ) )
          {
-            // ErrorProvider.Clear removes the error on every control this provider serves, not
-            // only on this box.
-            ep.Clear();
+            // Only this box's error is removed: the provider may serve other boxes too.
+            ep.SetError( textBox, "" );
             return true;
          }
 
@@ -36,7 +35,7 @@ namespace RaldeVex
             return false;
          }
 
-         ep.Clear();
+         ep.SetError( textBox, "" );
          return true;
       }
 
@@ -46,17 +45,18 @@ namespace RaldeVex
          // If this control is hidden/disabled, don't check it
          if ( !textBox.Enabled || ( emptyOK && string.IsNullOrEmpty( textBox.Text ) ) )
          {
-            ep.Clear();
+            ep.SetError( textBox, "" );
             return true;
          }
 
-         if ( !TextOK( textBox ) )
+         // Reached with empty text only when emptyOK is false, so an empty box fails here.
+         if ( string.IsNullOrEmpty( textBox.Text ) || !TextOK( textBox ) )
          {
             ep.SetError( textBox, "Invalid character" );
             return false;
          }
 
-         ep.Clear();
+         ep.SetError( textBox, "" );
          return true;
       }
    }

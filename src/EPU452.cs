@@ -318,7 +318,7 @@ namespace RaldeVex
          // "EPU452 Averaging 1.5 s" gives 1.5. The unit token is not checked.
          if ( parts.Length != 4 ) return;
          if ( !double.TryParse( parts[2], NS_Float, DP_Dot, out double t ) ) return;
-         AveragingPeriod( t );
+         AveragingPeriod?.Invoke( t );
       }
 
       void StartConfig( string line )
@@ -362,7 +362,7 @@ namespace RaldeVex
          valueStr[2] = parts[6];
          valueStr[3] = parts[8];
 
-         NewValues( valueStr, unitStr );
+         NewValues?.Invoke( valueStr, unitStr );
       }
 
       void ProcessVersion( string line )
@@ -427,7 +427,7 @@ namespace RaldeVex
          valueStr[2] = parts[6];
          valueStr[3] = parts[8];
 
-         NewRaw( valueStr, unitStr );
+         NewRaw?.Invoke( valueStr, unitStr );
       }
 
       void ProcessConfigured( string line )
@@ -443,7 +443,7 @@ namespace RaldeVex
          if ( parts[0] != "Channel" || parts[2] != "configured" || parts[3] != "as" )
             return;
 
-         FunctionChanged( cnum, parts[4] );
+         FunctionChanged?.Invoke( cnum, parts[4] );
       }
 
       public void SendConfig( string[] lines )

@@ -28,8 +28,6 @@ namespace RaldeVex
             IsError = isError;
         }
 
-        int nnn = 51;
-
         public Updater(FirmwareUpdate parent, string comPort, byte[] data, uint signature)
         {
             Parent = parent;
@@ -77,7 +75,18 @@ namespace RaldeVex
                 Message("Failed: Opening serial port\n" + x.Message + "\n" + x.StackTrace, true);
                 return false;
             }
-            bool ok = DoSerialSend();
+            bool ok;
+            try
+            {
+                ok = DoSerialSend();
+            }
+            catch (Exception x)
+            {
+                // A read or write that times out or fails ends the update here, and the port is
+                // still closed below.
+                Message("Failed: Sending\n" + x.Message + "\n" + x.StackTrace, true);
+                ok = false;
+            }
             SerialPort.Close();
             return ok;
         }
@@ -101,12 +110,6 @@ namespace RaldeVex
             {
                 try
                 {
-                    // nnn starts at 51, so on the 51st call only, one extra byte is read and
-                    // discarded before the real read.
-                    if(nnn > 0) { if(--nnn == 0) {
-                            SerialPort.ReadByte();
-                        } 
-                    }
                     int ch = SerialPort.ReadByte();
 
                     if (ch == -1)
@@ -229,6 +232,14 @@ namespace RaldeVex
                 Parent.Invoke(Parent.UpdatePercent, percent);
             }
 
+            // Stopped before every packet was confirmed: the completion byte would make the
+            // device take a partial image, so it is not sent.
+            if (imageSize > 0)
+            {
+                Message("Failed: Stopped", true);
+                return false;
+            }
+
             Parent.Invoke(Parent.UpdatePercent, 100);
             Parent.UpdatePercent(100);
 
@@ -253,7 +264,7 @@ namespace RaldeVex
         /// <summary>
         /// Reads records until an end-of-file record (type 1). Type 4 sets the upper 16 address
         /// bits for the data records that follow. Types 2, 3 and 5 are skipped. Lines not starting
-        /// with ':' are ignored.
+        /// with ':', empty ones included, are ignored.
         /// </summary>
         private void ProcessHex(uint sig, byte[] rawdata)
         {
@@ -266,7 +277,7 @@ namespace RaldeVex
 
             while (((line = reader.ReadLine()) != null) && !Stop)
             {
-                if (line[0] != ':')
+                if (line.Length == 0 || line[0] != ':')
                 {
                     continue;
                 }

@@ -15,6 +15,7 @@ namespace RaldeVex.Tests
             Assert.False(Checkers.Text(box, ep, false));
             Assert.Equal("Invalid character", ep.GetError(box));
             box.Text = "";
+            Assert.False(Checkers.Text(box, ep, false));
             Assert.True(Checkers.Text(box, ep, true));
         }
 

@@ -263,13 +263,16 @@ namespace RaldeVex.Tests
         }
 
         [Fact]
-        public void UnknownCommandComesBackAsError()
+        public void RepliesWithoutHandlersAreDroppedAndUnknownCommandComesBackAsError()
         {
-            using (var unit = new UnitFixture())
+            using (var unit = new UnitFixture("EPU452 18 G"))
             {
                 var epu = unit.Open();
                 string error = null;
                 epu.Error += e => error = e;
+                // Readings, raw values, averaging and a function reply reach no handler here.
+                foreach (string q in new[] { "r", "raw", "get averaging", "get channel 1 function" })
+                    epu.SendLine(q);
                 epu.SendLine("set channel 1 dp 9");
                 Assert.True(UnitFixture.WaitFor(() => error != null));
                 Assert.StartsWith("ERROR 2 ", error);
