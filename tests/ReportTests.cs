@@ -22,7 +22,7 @@ namespace RaldeVex.Tests
                 Helpers.Find<TextBox>(ph, "txtmV2").Text = "236.64";
                 Helpers.Find<TextBox>(ph, "txtpH2").Text = "4.00";
 
-                var report = new Report(form, new FunctionPanel[] { ph, null, new Off(3), null });
+                var report = new Report(form, new FunctionPanel[] { ph, null, new Off(3), null, new WiFi(epu, -1) });
                 string ddl = DdlWriter.WriteToString(report.Document);
 
                 int setup = ddl.IndexOf("Device Setup");
@@ -31,6 +31,8 @@ namespace RaldeVex.Tests
                 Assert.True(setup >= 0 && setup < ch1 && ch1 < ch3, ddl);
                 Assert.Contains("Device Name: ", ddl);
                 Assert.Contains("(not set)", ddl);
+                // WiFi with no security chosen reports none.
+                Assert.Contains("Security: None", ddl);
                 // The calibration table: the units as headings, then the two points.
                 int table = ddl.IndexOf("\\table");
                 Assert.True(table > ch1 && table < ch3, ddl);

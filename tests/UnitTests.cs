@@ -44,10 +44,21 @@ namespace RaldeVex.Tests
                 Assert.Contains(tabs.TabPages.Cast<TabPage>(), t => t.Text == "MQTT");
                 Assert.Equal("mV", grid.Rows[1].Cells["ChUnits"].Value);
                 Assert.Equal("°C", grid.Rows[2].Cells["ChUnits"].Value);
+                // The connect's function replies keep the offsets stored on the unit.
+                Assert.DoesNotContain(System.IO.File.ReadAllLines(unit.Log), l => l.EndsWith(" offset off"));
 
                 grid.Rows[1].Cells[1].Value = "RTD";
                 Assert.True(UnitFixture.WaitFor(() => tabs.TabPages[1].Text == "2: RTD"));
                 Assert.IsType<RTD>(tabs.TabPages[1].Controls[0]);
+                // The user's change to a function with an offset sets that offset off.
+                grid.Rows[2].Cells[1].Value = "Voltmeter";
+                Assert.True(UnitFixture.WaitFor(() => System.IO.File.ReadAllLines(unit.Log).Contains("set channel 3 offset off")));
+
+                // "pH-ISE" is taken as pH&ISE: a new pH panel replaces the old one.
+                var ph = tabs.TabPages[0].Controls[0];
+                typeof(Form1).GetMethod("FunctionChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { 1, "pH-ISE" });
+                Assert.True(UnitFixture.WaitFor(() => tabs.TabPages[0].Controls[0] != ph && tabs.TabPages[0].Controls[0] is PH));
+                Assert.Equal("1: pH&ISE", tabs.TabPages[0].Text);
             }
         }
 
@@ -213,6 +224,13 @@ namespace RaldeVex.Tests
                 Assert.True(UnitFixture.WaitFor(() => Helpers.Find<NumericUpDown>(again, "udD2").Value == 1.25m));
                 Assert.True(Helpers.Find<CheckBox>(again, "cbC5").Checked);
                 Assert.False(Helpers.Find<CheckBox>(again, "cbC4").Checked);
+
+                // A reply naming the DAC in lower case is taken too, with '.' in any locale.
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try { again.LineReceived(Helpers.Parts("EPU452 rear dac 3 2.00")); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                Assert.Equal(2.00m, Helpers.Find<NumericUpDown>(again, "udD3").Value);
             }
         }
 
@@ -249,16 +267,35 @@ namespace RaldeVex.Tests
                 qos.SelectedIndex = -1;
                 Assert.True(UnitFixture.WaitFor(() => boxes.Count == 2));
                 Assert.Equal("EPU453 MQTT", boxes[1].Text);
+                // Yes, then Cancel: the unit's enabled is not set, so No comes back.
+                var enabled = Helpers.Find<RadioButton>(mqtt, "rbMQTTEnabled");
+                var disabled = Helpers.Find<RadioButton>(mqtt, "rbMQTTDisabled");
+                enabled.Checked = true;
+                Helpers.Find<Button>(mqtt, "bnCancel").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => disabled.Checked && !enabled.Checked));
+
                 Helpers.Find<TextBox>(mqtt, "txtBroker").Text = "broker.example";
                 qos.SelectedIndex = 2;
-                Helpers.Find<RadioButton>(mqtt, "rbMQTTEnabled").Checked = true;
+                enabled.Checked = true;
                 Helpers.Find<Button>(mqtt, "bnApply").PerformClick();
                 Helpers.Find<TextBox>(mqtt, "txtBroker").Text = "other";
+                qos.SelectedIndex = 0;
+                disabled.Checked = true;
                 Helpers.Find<Button>(mqtt, "bnCancel").PerformClick();
                 Assert.True(UnitFixture.WaitFor(() => Helpers.Find<TextBox>(mqtt, "txtBroker").Text == "broker.example"));
-                Assert.True(UnitFixture.WaitFor(() => Helpers.Find<RadioButton>(mqtt, "rbMQTTEnabled").Checked));
+                Assert.True(UnitFixture.WaitFor(() => enabled.Checked));
                 Assert.Equal("2", qos.Text);
+                // The unit's QoS 2 shows the acknowledgment timeout again.
+                Assert.True(Helpers.Find<TextBox>(mqtt, "txtTimeout").Visible);
                 Assert.False(Helpers.Find<Button>(mqtt, "bnApply").Visible);
+
+                // An invalid port is refused, so the unit keeps its port.
+                var port = Helpers.Find<TextBox>(mqtt, "txtPort");
+                port.Text = "80x";
+                Helpers.Find<Button>(mqtt, "bnApply").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => boxes.Count == 3));
+                Helpers.Find<Button>(mqtt, "bnCancel").PerformClick();
+                Assert.True(UnitFixture.WaitFor(() => port.Text == "1883"));
             }
         }
 

@@ -96,9 +96,6 @@ namespace RaldeVex.Forms {
         public Form1() {
             InitializeComponent();
 
-            // Removes the Rear, WiFi and MQTT tabs until DeviceVersion reports 453 hardware.
-            EnableDisable453(false);
-
             OriginalTitle = Text;
             Serial = new EPU452();
 
@@ -113,6 +110,9 @@ namespace RaldeVex.Forms {
             Panel[4] = RearPanel;
             Panel[5] = WiFiPanel;
             Panel[6] = MQTTPanel;
+            // Removes the Rear, WiFi and MQTT tabs, and their panels, until DeviceVersion reports
+            // 453 hardware.
+            EnableDisable453(false);
 
             Tab = new TabPage[] { tabCh1, tabCh2, tabCh3, tabCh4 };
             
@@ -394,6 +394,10 @@ namespace RaldeVex.Forms {
                     func = "pH&ISE";
             }
 
+            // "pH-ISE" is in neither list at any version, so it takes the listed name too.
+            if (func == "pH-ISE")
+                func = "pH&ISE";
+
             int fnum = Array.IndexOf(FunctionListShort, func);
             if (fnum == -1) fnum = Array.IndexOf(FunctionListLong, func);
 
@@ -417,8 +421,10 @@ namespace RaldeVex.Forms {
                 BeginInvoke((MethodInvoker)(() => { timer1.Start(); }));
             }
 
-            // Every function change sets that channel's offset to off on the device.
-            if (nextPanel.HasOffset)
+            // A function change sets that channel's offset to off on the device. The first four
+            // replies answer the queries of ReadInitialStateFromDevice and change nothing, so the
+            // offsets stored on the device, or just loaded, are kept.
+            if (nextPanel.HasOffset && HaveFunctionCount > 4)
             {
                 // default offset to OFF
                 Serial.SendLine("set channel " + cnum.ToString(DP_Dot) + " offset off");
@@ -532,9 +538,10 @@ namespace RaldeVex.Forms {
         }
 
         /// <summary>
-        /// Replaces whatever the page held. A null control leaves the page empty.
+        /// Replaces whatever the page held, disposing it. A null control leaves the page empty.
         /// </summary>
         static private void SetTab(TabPage page, Control what) {
+            for (int i = page.Controls.Count - 1; i >= 0; i--) page.Controls[i].Dispose();
             page.Controls.Clear();
             if (what == null) return;
             page.Controls.Add(what);

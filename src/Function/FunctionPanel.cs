@@ -148,7 +148,8 @@ namespace RaldeVex.Function
 
         /// <summary>
         /// Handles replies of the form "Channel N key value" for this channel and returns true when
-        /// the line was used. The "ExtRef" branch sets the box but still returns false.
+        /// the line was used. The "ExtRef" branch sets the box but still returns false. A reply for
+        /// a feature whose control is null is not used.
         /// </summary>
         public virtual bool LineReceived(string[] parts)
         {
@@ -162,13 +163,13 @@ namespace RaldeVex.Function
                 RangeIn(parts[3]);
                 return true;
             }
-            if (parts[2] == "ExtRef")
+            if (parts[2] == "ExtRef" && ExtRefCheckBox != null)
             {
                 Updating = true;
                 this.ExtRefCheckBox.Checked = parts[3] == "on";
                 Updating = false;
             }
-            if (parts[2] == "dp")
+            if (parts[2] == "dp" && DPCombo != null)
             {
                 ComboBox c = DPCombo;
                 Updating = true;

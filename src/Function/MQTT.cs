@@ -319,6 +319,9 @@ namespace RaldeVex.Function {
                             OnFlash.Qos = 2;
                         }
                     }
+                    // QOSChanged ignores this change, so the timeout field is shown or hidden here.
+                    lblTimeout.Visible = OnFlash.Qos != 0;
+                    txtTimeout.Visible = OnFlash.Qos != 0;
                     InternalChange = false;
                     return true;
                 
@@ -405,6 +408,8 @@ namespace RaldeVex.Function {
                     }
                     InternalChange = true;
                     if (notSet) {
+                        rbMQTTEnabled.Checked  = false;
+                        rbMQTTDisabled.Checked = true;
                         OnFlash.Enabled    = false;
                     } else {
                         rbMQTTEnabled.Checked  = parts[3] == "yes";
@@ -503,6 +508,15 @@ namespace RaldeVex.Function {
         /// </summary>
         private void bnApply_Click(object sender, EventArgs e) {
             GetUI();
+
+            // GetUI marks an invalid number salmon and stores it as the not-set marker, which
+            // would erase the device setting, so nothing is sent.
+            System.Drawing.Color Bad = System.Drawing.Color.Salmon;
+            if (txtPort.BackColor == Bad || txtTimeout.BackColor == Bad || txtInterval.BackColor == Bad) {
+                MessageBox.Show("Error: Invalid port, timeout or interval", "EPU453 MQTT",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             EPU.SendLine("set mqtt server "     + OnUI.Server);
             EPU.SendLine("set mqtt port "       + ( OnUI.Port       == 0xffffffff ? "" : OnUI.Port.ToString(DP_Dot) ));

@@ -133,11 +133,12 @@ namespace RaldeVex.Function
                 return true;
             }
 
-            if (parts.Length == 5 && parts[2] == "DAC")
+            // The keyword is taken in either case, as "DAC" or as "dac" like the request.
+            if (parts.Length == 5 && string.Equals(parts[2], "DAC", StringComparison.OrdinalIgnoreCase))
             {
                 if (int.TryParse(parts[3],out int idx) && idx >= 1
                     && idx <= DACUpDownControls.Length
-                    && double.TryParse(parts[4],out double val))
+                    && double.TryParse(parts[4],NS_Float,DP_Dot,out double val))
                 {
                     InternalChange = true;
                     DACUpDownControls[idx - 1].Value = (decimal) val;
@@ -193,6 +194,9 @@ namespace RaldeVex.Function
             }
             // 1.25 V becomes 1250. The cast truncates toward zero.
             int Value = (int) (UD.Value * 1000);
+
+            // A value written from a device reply only moves the slider; it is not sent back.
+            if (InternalChange) { DACTBControls[Index].Value = Value; return; }
 
             // Keeps DACSliderChanged from writing back into the number box that raised this event.
             InternalChange = true;

@@ -254,7 +254,7 @@ namespace RaldeVex.Function
             para.AddLineBreak();
 
             para.AddText("Security: ");
-            para.AddText(rbSecWPA.Checked ? "WPA" : rbSecWEP.Checked ? "WEP" : "MSCHAPV");
+            para.AddText(rbSecWPA.Checked ? "WPA" : rbSecWEP.Checked ? "WEP" : rbSecMSCHAPV.Checked ? "MSCHAPV" : "None");
             para.AddLineBreak();
 
             para.AddText("Address: ");
@@ -390,6 +390,8 @@ namespace RaldeVex.Function
             case "DHCP":
                 InternalChange = true;
                 rbDHCP.Checked = true;
+                OnFlash.Static = false;
+                OnFlash.IP = OnFlash.Mask = OnFlash.GW = OnFlash.DNS = null;
                 txtIP.Clear();
                 txtGW.Clear();
                 txtMask.Clear();
@@ -407,6 +409,7 @@ namespace RaldeVex.Function
                 }
                 InternalChange = true;
                 rbStatic.Checked = true;
+                OnFlash.Static = true;
                 txtIP.Text = parts[3];
                 txtMask.Text = parts[4];
                 txtGW.Text = parts[5];
@@ -454,6 +457,8 @@ namespace RaldeVex.Function
                 InternalChange = true;
                 if(IsNotSet)
                 {
+                    rbWiFiEnabled.Checked = false;
+                    rbWiFiDisabled.Checked = true;
                     OnFlash.Enabled = false;
                 }
                 else
