@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -61,7 +62,7 @@ namespace RaldeVex.Tests
         }
 
         [Fact]
-        public void ImageWithoutDataIsRefusedWithTheUnitsMessage()
+        public void ImageWithoutDataOrASilentUnitEndsTheUpdateAsFailed()
         {
             using (var unit = new UnitFixture())
             {
@@ -75,6 +76,22 @@ namespace RaldeVex.Tests
                     Assert.False(updater.Go());
                     Assert.True(updater.IsError);
                     Assert.Contains("Device error: Image holds no data", updater.TheMessage);
+
+                    // A unit that takes the start but sends no packet size: the read times out,
+                    // and the update ends as failed instead of throwing.
+                    string silent = unit.Port + "-silent";
+                    var socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={silent} \"SYSTEM:read l; printf ^; sleep 15\"") { UseShellExecute = false });
+                    try
+                    {
+                        Assert.True(UnitFixture.WaitFor(() => File.Exists(silent)));
+                        var timedOut = new Updater(fu, silent, System.Text.Encoding.ASCII.GetBytes(":0400000001020304F2\r\n:00000001FF\r\n"), 0x04520001);
+                        Assert.False(timedOut.Go());
+                        Assert.StartsWith("Failed: Sending", timedOut.TheMessage);
+                    }
+                    finally
+                    {
+                        socat.Kill();
+                    }
                 }
             }
         }
