@@ -117,24 +117,24 @@ namespace RaldeVex
                         Message("Failed: Stream ended", true);
                         return WaitResult.Error;
                     }
-                    if ((byte)ch == (byte)'!')
+                    if (ch == '!')
                     {
                         string s = SerialPort.ReadLine();
                         Message("Failed: Device error: " + s, true);
                         return WaitResult.Error;
                     }
-                    if ((byte)ch == (byte)'*')
+                    if (ch == '*')
                     {
                         string s = SerialPort.ReadLine();
                         // A diagnostic line is recorded but waiting continues. It leaves IsError
                         // set, and a later success message overwrites it.
                         Message("Diagnostic: " + s, true);
                     }
-                    if ((byte)ch == (byte)'T')
+                    if (ch == 'T')
                     {
                         return WaitResult.TimeoutFromDevice;
                     }
-                    if ((byte)ch == (byte)c)
+                    if (ch == c)
                     {
                         return WaitResult.OK;
                     }
@@ -244,8 +244,8 @@ namespace RaldeVex
             Parent.UpdatePercent(100);
 
             // transmit firmware checksum etc
-            byte[] txt = new byte[] { 2 };
-            SerialPort.Write(txt, 0, 1);
+            byte[] complete = new byte[] { 2 };
+            SerialPort.Write(complete, 0, 1);
 
             if (WaitFor('$') != WaitResult.OK)
             {
@@ -273,7 +273,7 @@ namespace RaldeVex
             Stream stream = new MemoryStream(rawdata);
             StreamReader reader = new StreamReader(stream);
             string line;
-            ushort highlineno = 0;
+            ushort highAddress = 0;
 
             while (((line = reader.ReadLine()) != null) && !Stop)
             {
@@ -294,12 +294,12 @@ namespace RaldeVex
                     case 0:
                         // For example, after a type-4 record with "0001", data at offset 0x0010 is
                         // placed at 0x00010010.
-                        offset += (uint)(highlineno << 16);
+                        offset += (uint)(highAddress << 16);
                         byte[] ProgramData = new byte[data.Length / 2];
-                        uint bb = 0;
-                        for (int aa = 0; aa < data.Length; aa += 2)
+                        uint byteIndex = 0;
+                        for (int hexIndex = 0; hexIndex < data.Length; hexIndex += 2)
                         {
-                            ProgramData[bb++] = byte.Parse(data.Substring(aa, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                            ProgramData[byteIndex++] = byte.Parse(data.Substring(hexIndex, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
                         }
                         // add to image
                         Prog.AddBlock(offset, ProgramData);
@@ -312,7 +312,7 @@ namespace RaldeVex
                     case 3:
                         break;
                     case 4:
-                        highlineno = ushort.Parse(data, System.Globalization.NumberStyles.AllowHexSpecifier);
+                        highAddress = ushort.Parse(data, System.Globalization.NumberStyles.AllowHexSpecifier);
                         break;
                     case 5:
                         break;
