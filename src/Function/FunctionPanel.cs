@@ -182,7 +182,7 @@ namespace RaldeVex.Function
                     int i;
                     // Values that don't parse or are beyond the combo's last entry leave the
                     // selection as it was. For example, "3" selects index 4.
-                    if (int.TryParse(parts[3], NumberStyles.None, DP_Dot, out i))
+                    if (int.TryParse(parts[3], NS_Uint, DP_Dot, out i))
                     {
                         i = i + 1;
                         if (i < c.Items.Count)

@@ -58,21 +58,20 @@ namespace RaldeVex.Function {
             
             if (txtPort.Text == "") {
                 txtPort.BackColor = System.Drawing.SystemColors.Window;
-                // UInt32.MaxValue, the same as 0xffffffff, marks "not set". bnApply_Click sends an
-                // empty value for it.
+                // UInt32.MaxValue marks "not set". bnApply_Click sends an empty value for it.
                 OnUI.Port = UInt32.MaxValue;
                              
-            } else if (UInt32.TryParse(txtPort.Text, System.Globalization.NumberStyles.None, Culture, out OnUI.Port)) {
+            } else if (UInt32.TryParse(txtPort.Text, NS_Uint, Culture, out OnUI.Port)) {
                 txtPort.BackColor = System.Drawing.SystemColors.Window;
                 
             } else {
                 // Port must be 0..2^32-1 - highlight error and set to impossible value
                 txtPort.BackColor = System.Drawing.Color.Salmon;
-                OnUI.Port = 0xffffffff;
+                OnUI.Port = UInt32.MaxValue;
             }
 
             // A QoS that does not parse falls back to 0.
-            if (!UInt32.TryParse(cbQOS.Text, System.Globalization.NumberStyles.None, Culture, out OnUI.Qos)) {
+            if (!UInt32.TryParse(cbQOS.Text, NS_Uint, Culture, out OnUI.Qos)) {
                 OnUI.Qos = 0;
             }
             
@@ -80,13 +79,13 @@ namespace RaldeVex.Function {
                 txtTimeout.BackColor = System.Drawing.SystemColors.Window;
                 OnUI.Timeout = UInt32.MaxValue;
                              
-            } else if (UInt32.TryParse(txtTimeout.Text, System.Globalization.NumberStyles.None, Culture, out OnUI.Timeout)) {
+            } else if (UInt32.TryParse(txtTimeout.Text, NS_Uint, Culture, out OnUI.Timeout)) {
                 txtTimeout.BackColor = System.Drawing.SystemColors.Window;
                 
             } else {
                 // Timeout must be 0..2^32-1 - highlight error and set to impossible value
                 txtTimeout.BackColor = System.Drawing.Color.Salmon;
-                OnUI.Timeout = 0xffffffff;
+                OnUI.Timeout = UInt32.MaxValue;
             }
            
             if (txtInterval.Text == "") {
@@ -97,7 +96,7 @@ namespace RaldeVex.Function {
                 double TempInterval;
                 // The user's culture decides the decimal separator here. In a comma locale "2,5"
                 // is accepted and "2.5" is not.
-                if (Double.TryParse(txtInterval.Text, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, Culture, out TempInterval)) {
+                if (Double.TryParse(txtInterval.Text, NS_Float, Culture, out TempInterval)) {
                     txtInterval.BackColor = System.Drawing.SystemColors.Window;
                     // Seconds typed by the user become whole milliseconds, truncated to tenths of
                     // a second. For example, "2.57" gives 25.7, truncated to 25, times 100, which
@@ -107,7 +106,7 @@ namespace RaldeVex.Function {
                 } else {
                     // Highlight error and set to impossible value
                     txtInterval.BackColor = System.Drawing.Color.Salmon;
-                    OnUI.Interval = 0xffffffff;
+                    OnUI.Interval = UInt32.MaxValue;
                 }
             }
             
@@ -265,12 +264,12 @@ namespace RaldeVex.Function {
                     InternalChange = true;
                     if (notSet) {
                         txtPort.Text = "";
-                        OnFlash.Port = System.UInt32.MaxValue;
+                        OnFlash.Port = UInt32.MaxValue;
                     } else {
                         txtPort.Text = parts[3];
-                        if (!UInt32.TryParse(parts[3], System.Globalization.NumberStyles.None, DP_Dot, out OnFlash.Port)) {
+                        if (!UInt32.TryParse(parts[3], NS_Uint, DP_Dot, out OnFlash.Port)) {
                             txtPort.Text    = "";
-                            OnFlash.Port = System.UInt32.MaxValue;
+                            OnFlash.Port = UInt32.MaxValue;
                         }
                     }
                     // SSL controls are enabled by any port reply other than 0, including "not
@@ -333,12 +332,12 @@ namespace RaldeVex.Function {
                     InternalChange = true;
                     if (notSet) {
                         txtTimeout.Text = "";
-                        OnFlash.Timeout = System.UInt32.MaxValue;
+                        OnFlash.Timeout = UInt32.MaxValue;
                     } else {
                         txtTimeout.Text = parts[3];
-                        if (!UInt32.TryParse(parts[3], System.Globalization.NumberStyles.None, DP_Dot, out OnFlash.Timeout)) {
+                        if (!UInt32.TryParse(parts[3], NS_Uint, DP_Dot, out OnFlash.Timeout)) {
                             txtTimeout.Text  = "";
-                            OnFlash.Timeout  = System.UInt32.MaxValue;
+                            OnFlash.Timeout  = UInt32.MaxValue;
                         }
                     }
                     InternalChange = false;
@@ -385,11 +384,11 @@ namespace RaldeVex.Function {
                     InternalChange = true;
                     if (notSet) {
                         txtInterval.Text = "";
-                        OnFlash.Interval = System.UInt32.MaxValue;
+                        OnFlash.Interval = UInt32.MaxValue;
 
-                    } else if (!UInt32.TryParse(parts[3], System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, DP_Dot, out OnFlash.Interval)) {
+                    } else if (!UInt32.TryParse(parts[3], NS_Float, DP_Dot, out OnFlash.Interval)) {
                         txtInterval.Text = "";
-                        OnFlash.Interval = System.UInt32.MaxValue;
+                        OnFlash.Interval = UInt32.MaxValue;
 
                     } else {
                         // The device reports the interval in milliseconds, and the field shows
@@ -519,14 +518,14 @@ namespace RaldeVex.Function {
             }
 
             EPU.SendLine("set mqtt server "     + OnUI.Server);
-            EPU.SendLine("set mqtt port "       + ( OnUI.Port       == 0xffffffff ? "" : OnUI.Port.ToString(DP_Dot) ));
+            EPU.SendLine("set mqtt port "       + ( OnUI.Port       == UInt32.MaxValue ? "" : OnUI.Port.ToString(DP_Dot) ));
             EPU.SendLine("set mqtt ssl "        + (OnUI.Ssl ? "yes" : ""));
             EPU.SendLine("set mqtt qos "        + ( OnUI.Qos        == 2 ? "2" : (OnUI.Qos == 1 ? "1" : "") ));
-            EPU.SendLine("set mqtt timeout "    + ( OnUI.Timeout    == 0xffffffff ? "" : OnUI.Timeout.ToString(DP_Dot) ));
+            EPU.SendLine("set mqtt timeout "    + ( OnUI.Timeout    == UInt32.MaxValue ? "" : OnUI.Timeout.ToString(DP_Dot) ));
             EPU.SendLine("set mqtt username "   + OnUI.Username);
             EPU.SendLine("set mqtt password "   + OnUI.Password);
             EPU.SendLine("set mqtt roottopic "  + OnUI.RootTopic);
-            EPU.SendLine("set interval "        + ( OnUI.Interval   == 0xffffffff ? "" : OnUI.Interval.ToString(DP_Dot) ));
+            EPU.SendLine("set interval "        + ( OnUI.Interval   == UInt32.MaxValue ? "" : OnUI.Interval.ToString(DP_Dot) ));
             EPU.SendLine("set mqtt enabled "    + (OnUI.Enabled ? "yes" : ""));
             
             EPU.SendLine("save");

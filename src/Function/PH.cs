@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using MigraDocCore.DocumentObjectModel;
 using Font = System.Drawing.Font;
-using System.Globalization;
 using System.Windows.Forms;
 
 namespace RaldeVex.Function
@@ -85,31 +84,31 @@ namespace RaldeVex.Function
                     {
                         // Point voltages arrive in volts and are shown in millivolts, two
                         // decimals. An unparsable token shows "?".
-                        if (parts[4] == "1,") txtmV1.Text = double.TryParse(parts[5], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double mVp1) ? (mVp1 * 1000).ToString("F2") : "?";
-                        else txtmV2.Text = double.TryParse(parts[5], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double mVp2) ? (mVp2 * 1000).ToString("F2") : "?";
+                        if (parts[4] == "1,") txtmV1.Text = double.TryParse(parts[5], NS_Float, DP_Dot, out double mVp1) ? (mVp1 * 1000).ToString("F2") : "?";
+                        else txtmV2.Text = double.TryParse(parts[5], NS_Float, DP_Dot, out double mVp2) ? (mVp2 * 1000).ToString("F2") : "?";
 
                         TextBox pptr = parts[4] == "1," ? txtpH1 : txtpH2;
-                        pptr.Text = double.TryParse(parts[8], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double pH) ? pH.ToString("F2") : "?";
+                        pptr.Text = double.TryParse(parts[8], NS_Float, DP_Dot, out double pH) ? pH.ToString("F2") : "?";
                         txtUserUnits.Text = parts[9];
                     }
                     return true;
                 case "n":
                     // Fields are read at fixed token positions, so the reply layout must not
                     // change. Slope and offset are converted from volts to millivolts.
-                    txtSlope.Text = double.TryParse(parts[12], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double n) ? (n * 1000).ToString("F2") : "?";
-                    txtOffset.Text = double.TryParse(parts[16], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double offset) ? (offset * 1000).ToString("F2") : "?";
+                    txtSlope.Text = double.TryParse(parts[12], NS_Float, DP_Dot, out double n) ? (n * 1000).ToString("F2") : "?";
+                    txtOffset.Text = double.TryParse(parts[16], NS_Float, DP_Dot, out double offset) ? (offset * 1000).ToString("F2") : "?";
                     if (UpdateEverything)
                     {
                         // The token carries a trailing comma, as in "+1,". Trimming it lets the
                         // text match a cbN item.
                         cbN.Text = parts[5].TrimEnd(',');
-                        txtTemperature.Text = double.TryParse(parts[21], NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double tempC) ? tempC.ToString("F1") : "?";
+                        txtTemperature.Text = double.TryParse(parts[21], NS_Float, DP_Dot, out double tempC) ? tempC.ToString("F1") : "?";
                     }
                     return true;
                 case "Electrode":
                     // The percent sign is stripped for parsing and appended again with the label
                     // text.
-                    txtResponse.Text = double.TryParse(parts[6].TrimEnd('%'), NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, DP_Dot, out double f) ? f.ToString("F1") : "?";
+                    txtResponse.Text = double.TryParse(parts[6].TrimEnd('%'), NS_Float, DP_Dot, out double f) ? f.ToString("F1") : "?";
                     txtResponse.Text += "%" + " of Nernstian";
                     // The Electrode line is taken as the end of a reply. Point or n lines arriving
                     // after it leave the user's entries alone until the next full read.
