@@ -552,12 +552,12 @@ namespace RaldeVex.Forms {
             // Device lines are ignored while a firmware update is flagged. Blank lines are dropped
             // before dispatch.
             if (FirmwareUpdating) return;
-            string[] lh = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            if (lh.Length == 0) return;
+            string[] parts = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return;
             BeginInvoke((MethodInvoker)(() => {
                 foreach (var p in Panel) {
                     if (p != null)
-                        if (p.LineReceived(lh)) break;
+                        if (p.LineReceived(parts)) break;
                 }
             }));
         }

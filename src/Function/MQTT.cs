@@ -581,9 +581,9 @@ namespace RaldeVex.Function {
             }
             // An acknowledgment timeout only matters for QoS 1 and 2, since QoS 0 messages are
             // never acknowledged, so the field is hidden for 0.
-            Boolean IsOne = (cbQOS.Text != "0");
-            lblTimeout.Visible = IsOne;
-            txtTimeout.Visible = IsOne;
+            Boolean Acknowledged = (cbQOS.Text != "0");
+            lblTimeout.Visible = Acknowledged;
+            txtTimeout.Visible = Acknowledged;
             
             GetUI();
             Boolean Changed = Different(ref OnFlash, ref OnUI);

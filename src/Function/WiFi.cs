@@ -539,7 +539,7 @@ namespace RaldeVex.Function
         /// Re-queries the device. The replies overwrite the controls and OnFlash under
         /// InternalChange.
         /// </summary>
-        private void bnKeyCancel_Click(object sender, EventArgs e)
+        private void bnCancel_Click(object sender, EventArgs e)
         {
             ReadInitialState();
             bnApply.Visible = false;
@@ -957,7 +957,7 @@ namespace RaldeVex.Function
             this.bnCancel.Text = "Cancel";
             this.bnCancel.UseVisualStyleBackColor = true;
             this.bnCancel.Visible = false;
-            this.bnCancel.Click += new System.EventHandler(this.bnKeyCancel_Click);
+            this.bnCancel.Click += new System.EventHandler(this.bnCancel_Click);
             //
             // WiFi
             //
