@@ -355,7 +355,7 @@ namespace RaldeVex.Function
                     break;
                 case "mschapv":
                     InternalChange = true;
-                    rbSecWEP.Checked = false;
+                    rbSecWPA.Checked = false;
                     rbSecWEP.Checked = false;
                     rbSecMSCHAPV.Checked = true;
                     OnFlash.Security = 5;
