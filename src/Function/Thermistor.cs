@@ -17,7 +17,7 @@ namespace RaldeVex.Function
         /// <summary>
         /// Reordering or adding a range here needs the same change to the cbRange items.
         /// </summary>
-        private readonly string[] TheDeviceRanges = new string[2] { "125", "75" };
+        private readonly string[] TheDeviceRanges = { "125", "75" };
 
         public override bool HasOffset => false;
 
